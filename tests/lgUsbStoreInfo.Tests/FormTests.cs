@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using DisableKeyboard;
 using Xunit;
 
@@ -15,6 +17,28 @@ namespace lgUsbStoreInfo.Tests
         static string Shown(Form1 form, string control)
         {
             return form.Controls[control].Text;
+        }
+
+        // the program reads USBSecure.ini from the folder above its own; the build puts the shipped one there
+        static Form1 WithIni(string ini, params string[] args)
+        {
+            string path = Path.Combine(ProgDir, "..", "USBSecure.ini");
+            File.WriteAllText(path, ini);
+            try
+            {
+                return new Form1(args);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        // the blocked device's id, where Mono (MONO_IOMAP=all) finds c:\users\%USERNAME%\AppData\Local\Temp
+        static string TempDir(string workDir)
+        {
+            Environment.SetEnvironmentVariable("USERNAME", "lgtest");
+            return Directory.CreateDirectory(Path.Combine(workDir, "c:", "users", "lgtest", "AppData", "Local", "Temp")).FullName;
         }
 
         // starts the built program under Mono, as a user would
@@ -76,6 +100,62 @@ namespace lgUsbStoreInfo.Tests
                 Assert.True(program.WaitForExit(20000));
                 Assert.Equal(0, program.ExitCode);
             }
+        }
+
+        [Fact]
+        public void IniTextsAndLanguageOverrideTheBuiltInOnes()
+        {
+            var form = WithIni("TextUsbWarning2 = Gerät\\nentfernen\nLanguage = german\n", "x", "englisch", "user");
+            Assert.Equal("Gerät" + Environment.NewLine + "entfernen", Shown(form, "LabelAnzeige"));
+            Assert.Equal("Warnung", Shown(form, "labelWarning"));
+            Assert.Equal("Bestätigen", Shown(form, "ButtonUnlock"));
+        }
+
+        [Fact]
+        public void BlockedDeviceIsNamedFromVendorsTxt()
+        {
+            string file = Path.Combine(TempDir(Environment.CurrentDirectory), "USBSecure-ForbiddenDevice.txt");
+            try
+            {
+                File.WriteAllText(file, "USB\\VID_0781&PID_5567\\4C530001\r\nsecond line\r\n");
+                var form = new Form1(new[] { "x", "englisch", "user" });
+                Assert.Equal("USB\\VID_0781&PID_5567\\4C530001", Shown(form, "textBoxVidPid"));
+                Assert.Equal("SanDisk Corp. | Cruzer Blade", Shown(form, "textBoxVendor"));
+
+                File.WriteAllText(file, "USB\\VID_8564&PID_FFFF\\1");
+                Assert.Equal("Transcend Information, Inc.", Shown(new Form1(new[] { "x", "englisch", "user" }), "textBoxVendor"));
+
+                File.WriteAllText(file, "USB\\VID_0781");
+                Assert.Equal("", Shown(new Form1(new[] { "x", "englisch", "user" }), "textBoxVendor"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            Assert.Equal("<unknown>", Shown(new Form1(new[] { "x", "englisch", "user" }), "textBoxVidPid"));
+        }
+
+        [Fact]
+        public void MoreInformationLinkOpensUsbLinkAndDropsTopMost()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "lgUsbStoreInfo-link")).FullName;
+            string link = Path.Combine(dir, "link.sh"), mark = Path.Combine(dir, "opened");
+            File.Delete(mark);
+            File.WriteAllText(link, "#!/bin/sh\ntouch '" + mark + "'\n");
+            Process.Start("chmod", "+x " + link).WaitForExit();
+
+            var form = WithIni("TextUsbLink = More\nUsbLink = " + link + "\n", "x", "englisch", "user");
+            var moreInfo = (LinkLabel)form.Controls["linkLabelMoreInfo"];
+            Assert.Equal("More", moreInfo.Text);
+            Assert.True(form.TopMost);
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(moreInfo, new object[] { new LinkLabelLinkClickedEventArgs(moreInfo.Links[0]) });
+            Assert.False(form.TopMost);
+            for (int i = 0; i < 100 && !File.Exists(mark); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.True(File.Exists(mark));
         }
     }
 }

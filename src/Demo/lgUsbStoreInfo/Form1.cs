@@ -89,7 +89,7 @@ namespace DisableKeyboard
             string progpath = System.Reflection.Assembly.GetExecutingAssembly().Location;
 
             this.owndir = "";
-            int post1 = progpath.LastIndexOf("\\");
+            int post1 = progpath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             if (post1 > -1)
             {
                 this.owndir = progpath.Substring(0, post1);
