@@ -42,17 +42,18 @@ namespace lgUsbStoreInfo.Tests
         }
 
         // starts the built program under Mono, as a user would
-        static Process Start(string args)
+        static Process Start(string args, string workDir = null)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(ProgDir, "lgUsbStoreInfo.exe") + "\" " + args);
             start.UseShellExecute = false;
+            start.WorkingDirectory = workDir ?? Environment.CurrentDirectory;
             return Process.Start(start);
         }
 
-        // runs xdotool on the program's window, found by its title
-        static void OnWindow(string title, string actions)
+        // types keys into the program's window, found by its title, once it takes them
+        static void TypeInto(string title, string keys)
         {
-            var start = new ProcessStartInfo("timeout", "20 xdotool search --sync --onlyvisible --name \"^" + title + "$\" " + actions);
+            var start = new ProcessStartInfo("timeout", "20 xdotool search --sync --onlyvisible --name \"^" + title + "$\" windowfocus --sync sleep 1 key " + keys);
             start.UseShellExecute = false;
             using (var xdotool = Process.Start(start))
             {
@@ -96,7 +97,7 @@ namespace lgUsbStoreInfo.Tests
         {
             using (var program = Start("x englisch user"))
             {
-                OnWindow("USB Device", "windowfocus --sync key Return");
+                TypeInto("USB Device", "Return");
                 Assert.True(program.WaitForExit(20000));
                 Assert.Equal(0, program.ExitCode);
             }
@@ -156,6 +157,35 @@ namespace lgUsbStoreInfo.Tests
                 System.Threading.Thread.Sleep(100);
             }
             Assert.True(File.Exists(mark));
+        }
+
+        [Fact]
+        public void PowerUserUnlockMovesTheDeviceToTheAdditionalDevices()
+        {
+            var user = new Form1(new[] { "x", "englisch", "user" });
+            user.Show();
+            Assert.False(user.Controls["linkLabelUnlock"].Visible);
+            user.Dispose();
+            Application.DoEvents();
+
+            string work = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "lgUsbStoreInfo-unlock")).FullName;
+            string temp = TempDir(work);
+            string device = Path.Combine(temp, "USBSecure-ForbiddenDevice.txt"), cfg = Path.Combine(temp, "USBSecure-AdditionalDevices.cfg");
+            File.Delete(cfg);
+            File.WriteAllText(device, "USB\\VID_0781&PID_5567\\4C530001");
+            using (var program = Start("x englisch poweruser", work))
+            {
+                TypeInto("USB Device", "Tab Return"); // the Unlock link comes after the Confirm button
+                TypeInto("USBSecure", "Return"); // Yes
+                for (int i = 0; i < 100 && !File.Exists(cfg); i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                TypeInto("USBSecure", "Return"); // OK on TextUsbUnlock2
+                Assert.True(program.WaitForExit(20000));
+            }
+            Assert.False(File.Exists(device));
+            Assert.Equal("USB\\VID_0781&PID_5567\\4C530001", File.ReadAllText(cfg));
         }
     }
 }
