@@ -41,6 +41,15 @@ namespace lgUsbStoreInfo.Tests
             return Directory.CreateDirectory(Path.Combine(workDir, "c:", "users", "lgtest", "AppData", "Local", "Temp")).FullName;
         }
 
+        static bool AppearsSoon(string file)
+        {
+            for (int i = 0; i < 100 && !File.Exists(file); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            return File.Exists(file);
+        }
+
         // starts the built program under Mono, as a user would
         static Process Start(string args, string workDir = null)
         {
@@ -152,11 +161,7 @@ namespace lgUsbStoreInfo.Tests
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(moreInfo, new object[] { new LinkLabelLinkClickedEventArgs(moreInfo.Links[0]) });
             Assert.False(form.TopMost);
-            for (int i = 0; i < 100 && !File.Exists(mark); i++)
-            {
-                System.Threading.Thread.Sleep(100);
-            }
-            Assert.True(File.Exists(mark));
+            Assert.True(AppearsSoon(mark));
         }
 
         [Fact]
@@ -177,10 +182,7 @@ namespace lgUsbStoreInfo.Tests
             {
                 TypeInto("USB Device", "Tab Return"); // the Unlock link comes after the Confirm button
                 TypeInto("USBSecure", "Return"); // Yes
-                for (int i = 0; i < 100 && !File.Exists(cfg); i++)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
+                Assert.True(AppearsSoon(cfg));
                 TypeInto("USBSecure", "Return"); // OK on TextUsbUnlock2
                 Assert.True(program.WaitForExit(20000));
             }
