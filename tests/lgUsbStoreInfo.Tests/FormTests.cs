@@ -62,7 +62,18 @@ namespace lgUsbStoreInfo.Tests
         // types keys into the program's window, found by its title, once it takes them
         static void TypeInto(string title, string keys)
         {
-            var start = new ProcessStartInfo("timeout", "20 xdotool search --sync --onlyvisible --name \"^" + title + "$\" windowfocus --sync sleep 1 key " + keys);
+            Xdotool(title, "windowfocus --sync sleep 1 key " + keys);
+        }
+
+        // clicks a message box button with the mouse: a Return on Yes would also close the next box
+        static void ClickOn(string button)
+        {
+            Xdotool(button, "sleep 1 mousemove --window %1 5 5 click 1");
+        }
+
+        static void Xdotool(string window, string actions)
+        {
+            var start = new ProcessStartInfo("timeout", "20 xdotool search --sync --onlyvisible --name \"^" + window + "$\" " + actions);
             start.UseShellExecute = false;
             using (var xdotool = Process.Start(start))
             {
@@ -181,9 +192,9 @@ namespace lgUsbStoreInfo.Tests
             using (var program = Start("x englisch poweruser", work))
             {
                 TypeInto("USB Device", "Tab Return"); // the Unlock link comes after the Confirm button
-                TypeInto("USBSecure", "Return"); // Yes
+                ClickOn("Yes");
                 Assert.True(AppearsSoon(cfg));
-                TypeInto("USBSecure", "Return"); // OK on TextUsbUnlock2
+                ClickOn("OK"); // on TextUsbUnlock2
                 Assert.True(program.WaitForExit(20000));
             }
             Assert.False(File.Exists(device));
