@@ -26,12 +26,9 @@ namespace DisableKeyboard
         public Form1(string[] args)
         {
 
-            new System.Windows.Forms.Form();
             this.InitializeComponent();
 
-            string USERNAME = System.Environment.GetEnvironmentVariable("USERNAME");
-
-            this.username = USERNAME;
+            this.username = System.Environment.GetEnvironmentVariable("USERNAME");
 
             this.char13 = char13_char.ToString();
 
@@ -294,11 +291,7 @@ namespace DisableKeyboard
         private void linkLabelUnlock_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // ask user request
-            string MyTitleShort = "";
-
-            MyTitleShort = "USBSecure";
-
-            DialogResult dialogResult = MessageBox.Show(this.TextUsbUnlock1, MyTitleShort, MessageBoxButtons.YesNo);
+            DialogResult dialogResult = MessageBox.Show(this.TextUsbUnlock1, "USBSecure", MessageBoxButtons.YesNo);
             if (dialogResult == DialogResult.Yes)
             {
                 // unlock
@@ -343,10 +336,7 @@ namespace DisableKeyboard
 
 
                 // show user confirmation
-                string MyTitle3 = "";
-                MyTitle3 = "USBSecure";
-
-                MessageBox.Show(this.TextUsbUnlock2, MyTitle3);
+                MessageBox.Show(this.TextUsbUnlock2, "USBSecure");
 
 
                 // some delay
@@ -453,13 +443,10 @@ namespace DisableKeyboard
                     if (found == true)
                     {
                         // is TAB+DeviceId line?
-                        char tabc = Convert.ToChar(9);
-                        string tabs = tabc.ToString();
-
                         if (zeile.Length > 6)
                         {
                             // is device line?
-                            if (zeile.Substring(0, 1) != tabs)
+                            if (zeile.Substring(0, 1) != "\t")
                             {
                                 // no TAB -> no device entry -> no longer relevant
                                 break;
