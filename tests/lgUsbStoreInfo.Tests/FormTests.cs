@@ -89,13 +89,13 @@ namespace lgUsbStoreInfo.Tests
             Assert.Equal("USB-Massenspeicher", deutsch.Text);
             Assert.Equal("Warnung", Shown(deutsch, "labelWarning"));
             Assert.StartsWith("Ein unbekannter USB-Massenspeicher", Shown(deutsch, "LabelAnzeige"));
-            Assert.Equal("Bestätigen", Shown(deutsch, "ButtonUnlock"));
+            Assert.Equal("Bestätigen", Shown(deutsch, "ButtonConfirm"));
 
             var englisch = new Form1(new[] { "x", "englisch", "user" });
             Assert.Equal("USB Device", englisch.Text);
             Assert.Equal("Warning", Shown(englisch, "labelWarning"));
             Assert.StartsWith("An unknown USB mass storage device", Shown(englisch, "LabelAnzeige"));
-            Assert.Equal("Confirm", Shown(englisch, "ButtonUnlock"));
+            Assert.Equal("Confirm", Shown(englisch, "ButtonConfirm"));
 
             bool osGerman = CultureInfo.InstalledUICulture.ThreeLetterWindowsLanguageName == "DEU";
             var osDefault = new Form1(new[] { "x", "default", "user" });
@@ -129,7 +129,7 @@ namespace lgUsbStoreInfo.Tests
             var form = WithIni("TextUsbWarning2 = Gerät\\nentfernen\nLanguage = german\n", "x", "englisch", "user");
             Assert.Equal("Gerät" + Environment.NewLine + "entfernen", Shown(form, "LabelAnzeige"));
             Assert.Equal("Warnung", Shown(form, "labelWarning"));
-            Assert.Equal("Bestätigen", Shown(form, "ButtonUnlock"));
+            Assert.Equal("Bestätigen", Shown(form, "ButtonConfirm"));
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace DisableKeyboard
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-            this.ButtonUnlock = new System.Windows.Forms.Button();
+            this.ButtonConfirm = new System.Windows.Forms.Button();
             this.LabelAnzeige = new System.Windows.Forms.Label();
             this.labelWarning = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
@@ -42,15 +42,15 @@ namespace DisableKeyboard
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
-            // ButtonUnlock
+            // ButtonConfirm
             // 
-            this.ButtonUnlock.Location = new System.Drawing.Point(245, 291);
-            this.ButtonUnlock.Name = "ButtonUnlock";
-            this.ButtonUnlock.Size = new System.Drawing.Size(114, 35);
-            this.ButtonUnlock.TabIndex = 0;
-            this.ButtonUnlock.Text = "Bestätigen";
-            this.ButtonUnlock.UseVisualStyleBackColor = true;
-            this.ButtonUnlock.Click += new System.EventHandler(this.Unlock_Click);
+            this.ButtonConfirm.Location = new System.Drawing.Point(245, 291);
+            this.ButtonConfirm.Name = "ButtonConfirm";
+            this.ButtonConfirm.Size = new System.Drawing.Size(114, 35);
+            this.ButtonConfirm.TabIndex = 0;
+            this.ButtonConfirm.Text = "Bestätigen";
+            this.ButtonConfirm.UseVisualStyleBackColor = true;
+            this.ButtonConfirm.Click += new System.EventHandler(this.ButtonConfirm_Click);
             // 
             // LabelAnzeige
             // 
@@ -153,7 +153,7 @@ namespace DisableKeyboard
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.labelWarning);
             this.Controls.Add(this.LabelAnzeige);
-            this.Controls.Add(this.ButtonUnlock);
+            this.Controls.Add(this.ButtonConfirm);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -172,7 +172,7 @@ namespace DisableKeyboard
 
         #endregion
 
-        private System.Windows.Forms.Button ButtonUnlock;
+        private System.Windows.Forms.Button ButtonConfirm;
         private System.Windows.Forms.Label LabelAnzeige;
         private System.Windows.Forms.Label labelWarning;
         private System.Windows.Forms.PictureBox pictureBox1;

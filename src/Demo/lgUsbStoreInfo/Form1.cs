@@ -261,14 +261,14 @@ namespace DisableKeyboard
             if (this.sprache == "deutsch")
             {
                 this.linkLabelUnlock.Text = this.TextUsbUnlockLink;
-                this.ButtonUnlock.Text = this.TextUsbConfirmButton;
+                this.ButtonConfirm.Text = this.TextUsbConfirmButton;
                 this.Text = "USB-Massenspeicher";
                 return;
             }
             else
             {
                 this.linkLabelUnlock.Text = this.TextUsbUnlockLink;
-                this.ButtonUnlock.Text = this.TextUsbConfirmButton;
+                this.ButtonConfirm.Text = this.TextUsbConfirmButton;
                 this.Text = "USB Device";
             }
         }
@@ -278,7 +278,7 @@ namespace DisableKeyboard
 
         }
 
-        private void Unlock_Click(object sender, EventArgs e)
+        private void ButtonConfirm_Click(object sender, EventArgs e)
         {
             System.Environment.Exit(0);
         }
