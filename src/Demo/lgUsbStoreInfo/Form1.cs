@@ -374,7 +374,7 @@ namespace DisableKeyboard
 
         private string GetVendorFromVid(string MyVidPid)
         {
-            string manhandler = "";
+            string manufacturer = "";
             string zeile = "";
 
             if(MyVidPid.Length < 17)
@@ -430,7 +430,7 @@ namespace DisableKeyboard
                         if (zeile.Substring(0, 4).ToLower() == MyVid.ToLower())
                         {
                             // manufacturer found
-                            manhandler = zeile.Substring(6);
+                            manufacturer = zeile.Substring(6);
                             found = true;
 
                             continue;
@@ -456,7 +456,7 @@ namespace DisableKeyboard
                                 // is the PID of the device we searched?
                                 if (zeile.Substring(1, 4).ToLower() == MyPid.ToLower())
                                 {
-                                    manhandler = manhandler + " | " + zeile.Substring(7);
+                                    manufacturer = manufacturer + " | " + zeile.Substring(7);
                                     break;
                                 }
                             }
@@ -472,7 +472,7 @@ namespace DisableKeyboard
                 MessageBox.Show(myError.Message);
             }
 
-            return manhandler;
+            return manufacturer;
         }
 
         private void linkLabelMoreInfo_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
